@@ -1,0 +1,13 @@
+namespace Zombies.Game.PlayerEntity
+{
+	/// <summary>
+	/// Defines the different weapon states
+	/// </summary>
+	enum WeaponState
+	{
+		Rifle,
+		Shotgun,
+		Machinegun,
+		Flamethrower
+	}
+}
