@@ -5,8 +5,8 @@
  * clip-name sets in turn. Update builds a world matrix from the rotations, scale and position and
  * advances the animation player with it. While the entity burns, Update also emits one fire
  * particle per accumulated second. UpdateDeathAnimations advances the player for a limited number
- * of calls. DrawGameEntity renders through BasicEffect with bone transforms, or through a skinned
- * effect's parameters when an animation player exists.
+ * of calls. DrawGameEntity renders through BasicEffect with bone transforms, or through a
+ * SkinnedEffect when an animation player exists.
  */
 using System;
 using System.Collections.Generic;
@@ -371,10 +371,11 @@ namespace Zombies
                 {
                     foreach (Effect meshEffect in thisMesh.Effects)
                     {
-                        // Each effect must define Bones, View and Projection parameters.
+                        // Each effect must be a SkinnedEffect, which takes Bones as a parameter
+                        // and View and Projection as properties.
                         meshEffect.Parameters["Bones"].SetValue(boneTransforms);
-                        meshEffect.Parameters["View"].SetValue(camera.View);
-                        meshEffect.Parameters["Projection"].SetValue(camera.Projection);
+                        ((SkinnedEffect)meshEffect).View = camera.View;
+                        ((SkinnedEffect)meshEffect).Projection = camera.Projection;
                     }
 
                     thisMesh.Draw();

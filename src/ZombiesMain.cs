@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -86,8 +85,8 @@ namespace Zombies
         {
             //  Graphics
             spriteBatch = new SpriteBatch(GraphicsDevice);
-            effect = new BasicEffect(graphics.GraphicsDevice, null);
-            vertexDeclaration = new VertexDeclaration(graphics.GraphicsDevice, VertexPositionTexture.VertexElements);
+            effect = new BasicEffect(graphics.GraphicsDevice);
+            vertexDeclaration = VertexPositionTexture.VertexDeclaration;
             heightMap = Content.Load<Texture2D>(@"Textures\map03");
             ground = Content.Load<Texture2D>(@"Textures\ground");
             terrainEngine.BuildTerrain(heightMap);
@@ -178,7 +177,7 @@ namespace Zombies
 
         public void DrawCameraDebug()
         {
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             string cameraDebug = "Camera Position: \n";
             cameraDebug += camera.Position.ToString() + "\n";
             cameraDebug += "Camera Target: \n";

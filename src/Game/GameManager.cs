@@ -7,11 +7,9 @@ using Zombies.Game.Particle3D;
 using Microsoft.Xna.Framework.Input;
 using ZombieLibrary;
 using Zombies.Game.PlayerEntity;
-using Zombies.Game.DataStructures;
 using Zombies.Game.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Audio;
-using Zombies.Game.Particle3D.Shadow;
 using Zombies.Game.Item;
 using Zombies.Engine;
 
@@ -554,7 +552,11 @@ namespace Zombies.Game
             // Play heart beat when the player is below 25% of his hp
             if(player.Health <= 25 && !heartPlay)
             {
-                instanceOfHeartBeat = heartBeat.Play(1f, .5f, 0, true);
+                instanceOfHeartBeat = heartBeat.CreateInstance();
+                instanceOfHeartBeat.Volume = 1f;
+                instanceOfHeartBeat.Pitch = .5f;
+                instanceOfHeartBeat.IsLooped = true;
+                instanceOfHeartBeat.Play();
                 heartPlay = true;
             }
             // This if statement turns off the heart beat!
@@ -702,8 +704,7 @@ namespace Zombies.Game
             if (!this.game.IsGameOver)
                 this.hud.Draw(spriteBatch, elapsedSeconds);
 
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend,
-                SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             spriteBatch.Draw(menuBackground1, bg1Rect, new Color(255, 255, 255, 100));
             spriteBatch.Draw(menuBackground2, bg2Rect, new Color(255, 255, 255, 100));
             spriteBatch.End();
@@ -725,11 +726,11 @@ namespace Zombies.Game
                 groanCount = 0;
                 if (randomGroan == 0)
                 {
-                    groan1.Play(.2f);
+                    groan1.Play(.2f, 0, 0);
                 }
                 else
                 {
-                    groan2.Play(.2f);
+                    groan2.Play(.2f, 0, 0);
                 }
             }
         }
@@ -748,27 +749,27 @@ namespace Zombies.Game
             }
             if (tauntCounter + timer <= kills && kills != 0)
             {
-                taunts[randomTaunts].Play(.5f);
+                taunts[randomTaunts].Play(.5f, 0, 0);
                 tauntCounter = kills;
             }
         }
 
         public void PlayLaugh()
         {
-            evilLaugh.Play(.7f);
+            evilLaugh.Play(.7f, 0, 0);
         }
 
         public void PlaySplat()
         {
-            splat.Play(.5f);
+            splat.Play(.5f, 0, 0);
         }
         public void PlaySquish()
         {
-            squish.Play(.5f);
+            squish.Play(.5f, 0, 0);
         }
         public void PlaySpiderSquish()
         {
-            spiderSquish.Play(.8f);
+            spiderSquish.Play(.8f, 0, 0);
         }
     }
 }

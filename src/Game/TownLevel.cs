@@ -139,7 +139,7 @@ namespace Zombies.Game
         {
             for (int i = 0; i < artifacts.Length; i++)
             {
-                artifacts[i].Model = content.Load<Model>(content.RootDirectory + "\\Models\\" + modelNames[i]);
+                artifacts[i].Model = content.Load<Model>("Models\\" + modelNames[i]);
             }
         }
 

@@ -130,7 +130,7 @@ namespace Zombies.Screens
         public void Draw(SpriteBatch spriteBatch)
         {
             // SpriteBatch Stuff
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             // Draws the background with some transparency (0 is 100% see through and save the 255 is opaque)
             spriteBatch.Draw(gameOverBackground, bgRect, new Color(255, 255, 255, 180));
             spriteBatch.Draw(gameOverTitle, titleRect, Color.White);

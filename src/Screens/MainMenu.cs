@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using ZombieLibrary;
 using Zombies.Game;
+using PlayerEntity = Zombies.Game.PlayerEntity;
 
 namespace Zombies.Screens
 {
@@ -222,7 +223,7 @@ namespace Zombies.Screens
 
         public void DrawMenu(SpriteBatch spriteBatch)
         {
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             // Draw background first thing we do in this frame
             spriteBatch.Draw(menuBackground1, bg1Rect, new Color(255, 255, 255, 125));
             spriteBatch.Draw(menuBackground2, bg2Rect, new Color(255, 255, 255, 125));

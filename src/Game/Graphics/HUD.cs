@@ -198,7 +198,7 @@ namespace Zombies.Game.Graphics
         public void Draw(SpriteBatch spriteBatch, float elapsedSeconds)
         {
             
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             spriteBatch.DrawString(hudFont, scoreString, scorePosistion, Color.White);
             spriteBatch.DrawString(hudFont, hudText, hudTextPosistion, Color.White);
             spriteBatch.Draw(health_bar, healthDestRect, healthSourceRect, Color.Gray);

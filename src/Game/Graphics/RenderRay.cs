@@ -16,10 +16,10 @@ namespace Zombies.Game.Graphics {
         {
             if (effect == null)
             {
-                effect = new BasicEffect(graphicsDevice, null);
+                effect = new BasicEffect(graphicsDevice);
                 effect.VertexColorEnabled = false;
                 effect.LightingEnabled = false;
-                vertDecl = new VertexDeclaration(graphicsDevice, VertexPositionColor.VertexElements);
+                vertDecl = VertexPositionColor.VertexDeclaration;
             }
 
             verts[0] = new VertexPositionColor(ray.Position, Color.White);
@@ -32,19 +32,13 @@ namespace Zombies.Game.Graphics {
             effect.View = view;
             effect.Projection = projection;
 
-            graphicsDevice.VertexDeclaration = vertDecl;
-            effect.Begin();
             foreach (EffectPass pass in effect.CurrentTechnique.Passes)
             {
-                pass.Begin();
+                pass.Apply();
 
                 graphicsDevice.DrawUserPrimitives(PrimitiveType.LineList, verts, 0, 1);
                 effect.World = Matrix.Invert(Matrix.CreateLookAt(verts[1].Position, verts[0].Position, ray.Direction == Vector3.Up ? Vector3.Left : Vector3.Up));
-                effect.CommitChanges();
-
-                pass.End();
             }
-            effect.End();
         }
     }
 }

@@ -60,9 +60,9 @@ namespace Zombies.Game.Item
 
         public void LoadContent(ContentManager content)
         {
-            items[0].Model = content.Load<Model>(content.RootDirectory + "\\Models\\Medkit");
-            items[1].Model = content.Load<Model>(content.RootDirectory + "\\Models\\Medkit");
-            items[2].Model = content.Load<Model>(content.RootDirectory + "\\Models\\Medkit");
+            items[0].Model = content.Load<Model>("Models\\Medkit");
+            items[1].Model = content.Load<Model>("Models\\Medkit");
+            items[2].Model = content.Load<Model>("Models\\Medkit");
         }
 
         public Item[] Items

@@ -42,7 +42,7 @@ namespace Zombies.Game.Particle2D
             maxRotationSpeed = MathHelper.PiOver2;
 
 
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.AlphaBlend;
 
         }
 
@@ -61,7 +61,7 @@ namespace Zombies.Game.Particle2D
             return range;
         }
 
-        protected override void InitializeParticle(ParticleSystem2D.Particle p, Vector2 where)
+        protected override void InitializeParticle(Particle p, Vector2 where)
         {
             // Base setup runs first so that the pull added next builds on it rather than being
             // overwritten; subtracting a value between -220 and -180 adds 180 to 220 to Y.

@@ -28,7 +28,7 @@ namespace Zombies.Game.Particle2D
             minNumParticles = 1;
             maxNumParticles = 1;
 
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.AlphaBlend;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Zombies.Game.Particle2D
             maxNumParticles = 1;
             minRotationSpeed = -MathHelper.PiOver2;
             maxRotationSpeed = MathHelper.PiOver2;
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.AlphaBlend;
         }
 
         protected override Vector2 PickRandomDirection()

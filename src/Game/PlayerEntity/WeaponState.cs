@@ -8,6 +8,7 @@ namespace Zombies.Game.PlayerEntity
 		Rifle,
 		Shotgun,
 		Machinegun,
-		Flamethrower
+		Flamethrower,
+		Pistol
 	}
 }
