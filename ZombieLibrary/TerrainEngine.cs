@@ -20,12 +20,17 @@ namespace ZombieLibrary
         /// </summary>
         const float TextureCells = 8f;
 
+        /// <summary>
+        /// Cells along each side of one chunk; chunks outside the camera's view are not drawn.
+        /// </summary>
+        const int ChunkCells = 32;
+
         Game game;
         internal float[,] heights;
-        VertexBuffer[] bands;
-        IndexBuffer[] bandIndices;
-        int[] bandRows;
-        int width;
+        VertexBuffer[] chunks;
+        IndexBuffer[] chunkIndices;
+        int[] chunkTriangles;
+        BoundingBox[] chunkBounds;
 
         public TerrainEngine(Game game)
         {
@@ -34,7 +39,7 @@ namespace ZombieLibrary
 
         public void BuildTerrain(Texture2D heightMap)
         {
-            width = heightMap.Width;
+            int width = heightMap.Width;
             int height = heightMap.Height;
             Color[] pixels = new Color[width * height];
             heightMap.GetData(pixels);
@@ -43,43 +48,47 @@ namespace ZombieLibrary
                 for (int x = 0; x < width; x++)
                     heights[x, z] = pixels[x + z * width].R / 255f * HeightScale;
 
-            // 16-bit indices and at most 65535 triangles a draw, so the grid goes in bands of rows
-            // that share their edge row.
-            int rowsPerBand = Math.Min(Math.Min(ushort.MaxValue / width, ushort.MaxValue / (2 * (width - 1)) + 1), height);
-            int bandCount = (height - 2) / (rowsPerBand - 1) + 1;
-            bands = new VertexBuffer[bandCount];
-            bandIndices = new IndexBuffer[bandCount];
-            bandRows = new int[bandCount];
-            for (int b = 0; b < bandCount; b++)
+            // Chunks share their edge vertices with the next chunk.
+            int across = (width - 2) / ChunkCells + 1;
+            int down = (height - 2) / ChunkCells + 1;
+            chunks = new VertexBuffer[across * down];
+            chunkIndices = new IndexBuffer[chunks.Length];
+            chunkTriangles = new int[chunks.Length];
+            chunkBounds = new BoundingBox[chunks.Length];
+            for (int c = 0; c < chunks.Length; c++)
             {
-                int firstRow = b * (rowsPerBand - 1);
-                int rows = Math.Min(rowsPerBand, height - firstRow);
-                VertexPositionTexture[] vertices = new VertexPositionTexture[width * rows];
-                for (int z = 0; z < rows; z++)
-                    for (int x = 0; x < width; x++)
-                        vertices[x + z * width] = new VertexPositionTexture(
-                            new Vector3(x, heights[x, firstRow + z], -(firstRow + z)),
-                            new Vector2(x / TextureCells, (firstRow + z) / TextureCells));
+                int firstX = c % across * ChunkCells;
+                int firstZ = c / across * ChunkCells;
+                int columns = Math.Min(ChunkCells + 1, width - firstX);
+                int rows = Math.Min(ChunkCells + 1, height - firstZ);
 
-                ushort[] indices = new ushort[(width - 1) * (rows - 1) * 6];
+                VertexPositionTexture[] vertices = new VertexPositionTexture[columns * rows];
+                for (int z = 0; z < rows; z++)
+                    for (int x = 0; x < columns; x++)
+                        vertices[x + z * columns] = new VertexPositionTexture(
+                            new Vector3(firstX + x, heights[firstX + x, firstZ + z], -(firstZ + z)),
+                            new Vector2((firstX + x) / TextureCells, (firstZ + z) / TextureCells));
+
+                short[] indices = new short[(columns - 1) * (rows - 1) * 6];
                 int i = 0;
                 for (int z = 0; z < rows - 1; z++)
-                    for (int x = 0; x < width - 1; x++)
+                    for (int x = 0; x < columns - 1; x++)
                     {
-                        ushort corner = (ushort)(x + z * width);
+                        short corner = (short)(x + z * columns);
                         indices[i++] = corner;
-                        indices[i++] = (ushort)(corner + 1);
-                        indices[i++] = (ushort)(corner + width);
-                        indices[i++] = (ushort)(corner + 1);
-                        indices[i++] = (ushort)(corner + width + 1);
-                        indices[i++] = (ushort)(corner + width);
+                        indices[i++] = (short)(corner + 1);
+                        indices[i++] = (short)(corner + columns);
+                        indices[i++] = (short)(corner + 1);
+                        indices[i++] = (short)(corner + columns + 1);
+                        indices[i++] = (short)(corner + columns);
                     }
 
-                bands[b] = new VertexBuffer(game.GraphicsDevice, VertexPositionTexture.VertexDeclaration, vertices.Length, BufferUsage.WriteOnly);
-                bands[b].SetData(vertices);
-                bandIndices[b] = new IndexBuffer(game.GraphicsDevice, IndexElementSize.SixteenBits, indices.Length, BufferUsage.WriteOnly);
-                bandIndices[b].SetData(indices);
-                bandRows[b] = rows;
+                chunks[c] = new VertexBuffer(game.GraphicsDevice, VertexPositionTexture.VertexDeclaration, vertices.Length, BufferUsage.WriteOnly);
+                chunks[c].SetData(vertices);
+                chunkIndices[c] = new IndexBuffer(game.GraphicsDevice, IndexElementSize.SixteenBits, indices.Length, BufferUsage.WriteOnly);
+                chunkIndices[c].SetData(indices);
+                chunkTriangles[c] = indices.Length / 3;
+                chunkBounds[c] = new BoundingBox(new Vector3(firstX, 0, -(firstZ + rows - 1)), new Vector3(firstX + columns - 1, HeightScale, -firstZ));
             }
         }
 
@@ -96,14 +105,16 @@ namespace ZombieLibrary
             effect.TextureEnabled = true;
             effect.Texture = ground;
 
-            for (int b = 0; b < bands.Length; b++)
+            for (int c = 0; c < chunks.Length; c++)
             {
-                device.SetVertexBuffer(bands[b]);
-                device.Indices = bandIndices[b];
+                if (!camera.CameraFrustrum.Intersects(chunkBounds[c]))
+                    continue;
+                device.SetVertexBuffer(chunks[c]);
+                device.Indices = chunkIndices[c];
                 foreach (EffectPass pass in effect.CurrentTechnique.Passes)
                 {
                     pass.Apply();
-                    device.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0, (width - 1) * (bandRows[b] - 1) * 2);
+                    device.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0, chunkTriangles[c]);
                 }
             }
         }

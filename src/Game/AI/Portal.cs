@@ -29,6 +29,9 @@ namespace Zombies.Game.AI
             if (zombie.SpawnCounter >= spawnCounter)
             {
                 zombie.Position = GeneratePosition(player, game.LevelGrid);
+                // The sphere moves with the zombie: MonoGame counts two spheres that only touch
+                // (two unset ones) as intersecting, where XNA did not.
+                zombie.BoundingSphere = new BoundingSphere(zombie.Position, zombie.BoundingSphere.Radius);
                 zombie.Health = zombie.FullHealth;
                 zombie.Rotation = 0f;
                 zombie.Alive = true;
