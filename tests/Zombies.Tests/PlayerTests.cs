@@ -4,6 +4,7 @@ using Microsoft.Xna.Framework.Input;
 using Xunit;
 using Zombies.Game.AI;
 using Zombies.Game.Item;
+using Zombies.Game.Particle3D;
 using Zombies.Game.PlayerEntity;
 
 namespace Zombies.Tests
@@ -61,6 +62,7 @@ namespace Zombies.Tests
             session.Step(5, fire: true);
             Assert.Equal(1, weapons.Shots);
             Assert.Single(weapons.Bullets);
+            Assert.True(Session.Field<ParticleSystem3D>(session.Manager, "bulletTrailSystem").ParticleCount > 0);
             session.Step(1);
             session.Step(1, fire: true);
             Assert.Equal(2, weapons.Shots);

@@ -6,7 +6,9 @@ using Microsoft.Xna.Framework.Input;
 using Xunit;
 using Zombies.Game;
 using Zombies.Game.AI;
+using Zombies.Game.Particle3D;
 using Zombies.Game.PlayerEntity;
+using SkinnedModel;
 
 namespace Zombies.Tests
 {
@@ -118,6 +120,7 @@ namespace Zombies.Tests
             Assert.True(zombie.Health <= 0);
             Assert.Equal(1, session.Manager.Kills);
             Assert.Equal(5, Session.Field<int>(session.Manager, "hits"));
+            Assert.True(Session.Field<ParticleSystem3D>(session.Manager, "bloodSystem").ParticleCount > 0);
         }
 
         [Fact]
@@ -161,15 +164,17 @@ namespace Zombies.Tests
         [Fact]
         public void SkinnedModelsGetThePlayersAndTheZombiesClips()
         {
+            SkinningData marine = (SkinningData)Player.Model.Tag;
             Assert.NotNull(Player.AnimationPlayer);
-            Assert.NotNull(Player.attackClip);
-            Assert.NotNull(Player.runClip);
+            Assert.Same(marine.AnimationClips["Shoot"], Player.attackClip);
+            Assert.Same(marine.AnimationClips["Run"], Player.runClip);
 
             foreach (Agent zombie in session.Manager.zombies)
             {
+                SkinningData clips = (SkinningData)zombie.Model.Tag;
                 Assert.NotNull(zombie.AnimationPlayer);
-                Assert.NotNull(zombie.biteClip);
-                Assert.NotNull(zombie.dieClip);
+                Assert.Same(clips.AnimationClips["Bite"], zombie.biteClip);
+                Assert.Same(clips.AnimationClips["Die"], zombie.dieClip);
                 Assert.Null(zombie.attackClip);
             }
         }
