@@ -19,8 +19,8 @@ namespace ZombieLibrary
         {
         }
 
-        public Vector3 Position { get { return position; } set { position = value; UpdateView(); } }
-        public Vector3 Target { get { return target; } set { target = value; UpdateView(); } }
+        public Vector3 Position { get { return position; } }
+        public Vector3 Target { get { return target; } }
         public Matrix View { get { return view; } }
         public Matrix Projection { get { return projection; } }
         public BoundingFrustum CameraFrustrum { get { return cameraFrustrum; } }
