@@ -25,7 +25,6 @@ namespace Zombies.Game.Particle3D
         /// </summary>
         float currentTime;
 
-        Texture2D texture;
         BasicEffect effect;
         BlendState blendState;
         VertexPositionColorTexture[] vertices;
@@ -63,11 +62,10 @@ namespace Zombies.Game.Particle3D
 
         public void LoadContent()
         {
-            texture = content.Load<Texture2D>(settings.TextureName);
             effect = new BasicEffect(game.GraphicsDevice);
             effect.TextureEnabled = true;
             effect.VertexColorEnabled = true;
-            effect.Texture = texture;
+            effect.Texture = content.Load<Texture2D>(settings.TextureName);
             blendState = new BlendState();
             blendState.ColorSourceBlend = settings.SourceBlend;
             blendState.AlphaSourceBlend = settings.SourceBlend;
