@@ -151,7 +151,7 @@ namespace Zombies
         protected override void Draw(GameTime gameTime)
         {
             graphics.GraphicsDevice.Clear(Color.CornflowerBlue);
-            float totalSeconds = gameTime.ElapsedGameTime.Seconds;
+            float totalSeconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
             terrainEngine.DrawTerrain(ref effect, ref camera, graphics.GraphicsDevice, ref ground, ref vertexDeclaration);
             if (isGameRunning || isPaused || isGameOver)
             {

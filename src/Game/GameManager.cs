@@ -550,7 +550,7 @@ namespace Zombies.Game
             player.Update(gameTime, flameThrowerSystem);
 
             // Play heart beat when the player is below 25% of his hp
-            if(player.Health <= 25 && !heartPlay)
+            if(player.Health <= 25 && player.Health > 0 && !heartPlay)
             {
                 instanceOfHeartBeat = heartBeat.CreateInstance();
                 instanceOfHeartBeat.Volume = 1f;
@@ -560,7 +560,7 @@ namespace Zombies.Game
                 heartPlay = true;
             }
             // This if statement turns off the heart beat!
-            if (player.Health > 25 && heartPlay)
+            if ((player.Health > 25 || player.Health <= 0) && heartPlay)
             {
                 instanceOfHeartBeat.Dispose();
                 heartPlay = false;
@@ -586,7 +586,7 @@ namespace Zombies.Game
                     zombies[i].Update();
                     zombies[i].Update(gameTime, flameThrowerSystem);
                 }
-                if(zombies[i].OnFire)
+                else if(zombies[i].OnFire)
                 {
                     zombies[i].Update(gameTime, flameThrowerSystem);
                 }

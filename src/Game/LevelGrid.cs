@@ -38,9 +38,9 @@ namespace Zombies.Game
             int w = x + (int)obj.BoundingSphere.Radius * 2;
             int h = y + (int)obj.BoundingSphere.Radius * 2;
 
-            for (int i = x; i < w; i++)
+            for (int i = System.Math.Max(x, 0); i < System.Math.Min(w, width); i++)
             {
-                for (int j = y; j < h; j++)
+                for (int j = System.Math.Max(y, 0); j < System.Math.Min(h, height); j++)
                 {
                     grid[i, j] = 1;
                 }
@@ -55,9 +55,9 @@ namespace Zombies.Game
             int w = x + (int)obj.BoundingSphere.Radius * 2;
             int h = y + (int)obj.BoundingSphere.Radius * 2;
 
-            for (int i = x; i < w; i++)
+            for (int i = System.Math.Max(x, 0); i < System.Math.Min(w, width); i++)
             {
-                for (int j = y; j < h; j++)
+                for (int j = System.Math.Max(y, 0); j < System.Math.Min(h, height); j++)
                 {
                     grid[i, j] = 0;
                 }

@@ -2,6 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
+using Zombies.Game;
 using Zombies.Game.AI;
 using Zombies.Game.Item;
 using Zombies.Game.Particle3D;
@@ -44,6 +45,15 @@ namespace Zombies.Tests
             Player.Position = new Vector3(96.5f, 1.8f, -113.5f);
             session.Step(30, new[] { Keys.D });
             Assert.InRange(Player.Position.X, 97.5f, 98f);
+
+            // An artifact over the grid's edge fills only the cells inside it.
+            LevelGrid grid = session.Manager.LevelGrid;
+            int last = session.Game.HeightMap.Width - 1;
+            LevelArtifact edge = new LevelArtifact(0, new Vector3(last, 1.8f, -50), 1f, 0f, 2f);
+            grid.RegisterGameObject(edge);
+            Assert.True(grid.IsOccupied(last, 50));
+            grid.UnregisterGameObject(edge);
+            Assert.False(grid.IsOccupied(last, 50));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Text;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using ZombieLibrary;
@@ -142,9 +143,15 @@ namespace Zombies.Tests
             session.Step(30, mouse: new Vector2(0, 100), fire: true);
             int shots = Session.Field<WeaponManager>(session.Manager, "weaponManager").Shots;
 
+            session.Manager.Player.Health = 20;
+            session.Step(1);
+            SoundEffectInstance heartBeat = Session.Field<SoundEffectInstance>(session.Manager, "instanceOfHeartBeat");
+            Assert.False(heartBeat.IsDisposed);
+
             session.Manager.Player.Health = 0;
             session.Step(1);
 
+            Assert.True(heartBeat.IsDisposed);
             Assert.True(game.IsGameOver);
             Assert.False(game.IsGameRunning);
             string stats = Session.Field<StringBuilder>(game.GameOverMenu, "playersStats").ToString();

@@ -153,6 +153,9 @@ namespace Zombies.Tests
             session.Step(60);
             Assert.Equal(80, zombie.Health);
             Assert.True(zombie.OnFire);
+            // A burning zombie's timed update runs once a frame: one flame a second.
+            session.Step(1);
+            Assert.Equal(1, Session.Field<ParticleSystem3D>(session.Manager, "flameThrowerSystem").ParticleCount);
 
             zombie.Health = 10;
             session.Step(30);
