@@ -133,6 +133,7 @@ namespace Zombies
                             if (checkingG < map[i, j].G)
                             {
                                 map[i, j].G = checkingG;
+                                map[i, j].F = map[i, j].G + map[i, j].H;
                                 map[i, j].parent = map[currentTile.Y, currentTile.X];
                             }
                         }
@@ -141,7 +142,7 @@ namespace Zombies
                 {
                     targetFound = true;
                 }
-                if (openList.Count == 0)
+                else if (openList.Count == 0)
                 {
                     noPathExist = true;
                 }

@@ -36,29 +36,29 @@ namespace Zombies
             this.m_cooldown = 0;
             this.color = new Color(150, 0, 255);
             // Edge choice mirrors Zombie's spawn but with fixed coordinates: x is 0 or 800 with y
-            // from 0 to 799, or y is 0 or 600 with x from 0 to 599.
+            // from 0 to 599, or y is 0 or 600 with x from 0 to 799.
             int rand = random.Next(4);
             if (rand == 0)
             {
                 this.m_x = 0;
-                this.m_y = random.Next(800);
+                this.m_y = random.Next(600);
             }
 
             if (rand == 1)
             {
                 this.m_x = 800;
-                this.m_y = random.Next(800);
+                this.m_y = random.Next(600);
             }
 
             if (rand == 2)
             {
-                this.m_x = random.Next(600);
+                this.m_x = random.Next(800);
                 this.m_y = 0;
             }
 
             if (rand == 3)
             {
-                this.m_x = random.Next(600);
+                this.m_x = random.Next(800);
                 this.m_y = 600;
             }
         }

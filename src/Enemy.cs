@@ -32,7 +32,7 @@ namespace Zombies
         private void direction()
         {
             AStar ast = new AStar();
-            Point pos = new Point((int)((Items.man.position.X + Items.man.origin.X) / Map.tileWidth), (int)((Items.man.position.Y + Items.man.origin.Y) / Map.tileWidth));
+            Point pos = new Point((int)((Items.man.position.X + Items.man.origin.X) / Map.tileWidth), (int)((Items.man.position.Y + Items.man.origin.Y) / Map.tileHeight));
             Point pt = ast.usedAStar(tile, pos);
             if (pt == new Point(-1, -1))
             {

@@ -26,10 +26,9 @@ namespace Zombies
         }
 
         /// <summary>
-        /// Each instance seeds its own Random from the clock, so pick-ups created together can get
-        /// identical values.
+        /// Each instance seeds its own Random from a new Guid, so pick-ups created together do not share a seed.
         /// </summary>
-        public Random random = new Random();
+        public Random random = new Random(Guid.NewGuid().GetHashCode());
 
         public Powerup()
         {

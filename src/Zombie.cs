@@ -20,7 +20,7 @@ namespace Zombies
         /// Every random draw in this class and in Boss and Shooter comes from the instance's own
         /// generator.
         /// </summary>
-        public Random random = new Random();
+        public Random random = new Random(Guid.NewGuid().GetHashCode());
 
         public float m_speed = 1;
         public int m_score = 1;

@@ -113,7 +113,7 @@ namespace Zombies.Screens
 
             // If A button is pressed
             if ((input.KeyboardState.IsKeyDown(Keys.Enter) && !input.PreviousKeyboardState.IsKeyDown(Keys.Enter))
-                || (input.GamePads[0].Buttons.A == ButtonState.Pressed && input.PreviousGamePads[0].Buttons.A == ButtonState.Pressed))
+                || (input.GamePads[0].Buttons.A == ButtonState.Pressed && input.PreviousGamePads[0].Buttons.A == ButtonState.Released))
             {
                 // Exit program
                 if (selectedMenu == 0)

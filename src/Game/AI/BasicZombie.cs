@@ -54,7 +54,7 @@ namespace Zombies.Game.AI
         }
 
         /// <summary>
-        /// Pushes away only from other living agents, and only while grid cell (X, -Z) is free.
+        /// Pushes away only from other living agents, and only into a free grid cell (X, -Z).
         /// Spheres are compared before this frame's refresh.
         /// </summary>
         public void CollisionCheck()
@@ -66,7 +66,7 @@ namespace Zombies.Game.AI
                     if (BoundingSphere.Intersects(z.BoundingSphere))
                     {
                         Vector3 bump = Vector3.Normalize(BoundingSphere.Center - z.BoundingSphere.Center);
-                        if (!GameManager.LevelGrid.IsOccupied((int) Position.X, (int) (-Position.Z)))
+                        if (!GameManager.LevelGrid.IsOccupied((int) (Position.X + bump.X * C_BUMP_SMOOTHER), (int) -(Position.Z + bump.Z * C_BUMP_SMOOTHER)))
                             Position += bump * C_BUMP_SMOOTHER;
                     }
                 }

@@ -58,8 +58,8 @@ namespace Zombies.Game.AI
 
         /// <summary>
         /// Overlap is tested with the spheres from before this frame's move, and this sphere is
-        /// only refreshed at the end. The nudge is skipped when the level grid marks cell (X, -Z)
-        /// occupied.
+        /// only refreshed at the end. The nudge is skipped when the level grid marks the cell (X, -Z)
+        /// it would end in occupied.
         /// </summary>
         public void CollisionCheck()
         {
@@ -71,7 +71,7 @@ namespace Zombies.Game.AI
                     {
                         Vector3 bump = Vector3.Normalize(BoundingSphere.Center - z.BoundingSphere.Center);
 
-                        if (!GameManager.LevelGrid.IsOccupied((int) Position.X, (int) (-Position.Z)))
+                        if (!GameManager.LevelGrid.IsOccupied((int) (Position.X + bump.X * C_BUMP_SMOOTHER), (int) -(Position.Z + bump.Z * C_BUMP_SMOOTHER)))
                             Position += bump * C_BUMP_SMOOTHER;
                     }
                 }

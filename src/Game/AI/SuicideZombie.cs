@@ -54,7 +54,7 @@ namespace Zombies.Game.AI
                     if (BoundingSphere.Intersects(agent.BoundingSphere))
                     {
                         direction = Vector3.Normalize(BoundingSphere.Center - agent.BoundingSphere.Center); //normolize them so we can get only a direction not magnitude  
-                        if (!GameManager.LevelGrid.IsOccupied((int)Position.X, (int)-Position.Z))
+                        if (!GameManager.LevelGrid.IsOccupied((int)(Position.X + direction.X * C_BUMP_SMOOTHER), (int)-(Position.Z + direction.Z * C_BUMP_SMOOTHER)))
                             Position += direction * C_BUMP_SMOOTHER;
                     }
                 }

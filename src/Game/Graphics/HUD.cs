@@ -183,8 +183,8 @@ namespace Zombies.Game.Graphics
            if (health < prevHealth)
            {
                clawSlash.AddParticles(new Vector2(640f, 400f));
-               prevHealth = health;
            }
+           prevHealth = health;
             healthChangeDestRect.Width = (int)((health_bar.Width / 2) * (health / 100.0));
             scoreString = new StringBuilder("Kills: ").Append(score);
             this.hudText = new StringBuilder(hudText);
