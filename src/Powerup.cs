@@ -26,7 +26,8 @@ namespace Zombies
         }
 
         /// <summary>
-        /// Each instance seeds its own Random from a new Guid, so pick-ups created together do not share a seed.
+        /// Each instance seeds its own Random from a new Guid, so pick-ups created together do not
+        /// share a seed.
         /// </summary>
         public Random random = new Random(Guid.NewGuid().GetHashCode());
 
