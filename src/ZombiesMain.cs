@@ -113,25 +113,24 @@ namespace Zombies
             if (GamePad.GetState(PlayerIndex.One).Buttons.Back ==
                 ButtonState.Pressed)
                 this.Exit();
-            double timeElapsed = gameTime.ElapsedGameTime.TotalSeconds;
 
             if (isGameRunning)
             {
                 gameManager.Update(gameTime, input, ref camera);
-                if (!score)
+                if (!themeStopped)
                 {
                     MediaPlayer.Stop();
-                    score = true;
+                    themeStopped = true;
                 }
             }
             else if (isMenu)
             {
                 gameManager.SetWeapon(mainMenu.GetSelectedWeapon());
                 mainMenu.UpdateMenu(gameTime, input);
-                if (!theme)
+                if (!themeStarted)
                 {
                     MediaPlayer.Play(menuTheme);
-                    theme = true;
+                    themeStarted = true;
                 }
             }
             else if (isPaused)
@@ -146,16 +145,16 @@ namespace Zombies
             base.Update(gameTime);
         }
 
-        bool theme;
-        bool score;
+        bool themeStarted;
+        bool themeStopped;
         protected override void Draw(GameTime gameTime)
         {
             graphics.GraphicsDevice.Clear(Color.CornflowerBlue);
-            float totalSeconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
+            float elapsedSeconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
             terrainEngine.DrawTerrain(ref effect, ref camera, graphics.GraphicsDevice, ref ground, ref vertexDeclaration);
             if (isGameRunning || isPaused || isGameOver)
             {
-                gameManager.DrawGame(ref camera, totalSeconds, spriteBatch);
+                gameManager.DrawGame(ref camera, elapsedSeconds, spriteBatch);
             }
             if (isMenu)
             {
