@@ -137,9 +137,9 @@ namespace Zombies.Game.PlayerEntity
         }
 
         /// <summary>
-        /// Fires ten pellets, each with its own spread. bulletDir2 is reset to the unscaled heading
-        /// after each pellet. Without the reset, each pellet would scale the previous pellet's
-        /// already scaled vector by bulletSpeed again.
+        /// Fires ten pellets, each with its own spread. pelletDirection is reset to the unscaled
+        /// heading after each pellet. Without the reset, each pellet would scale the previous
+        /// pellet's already scaled vector by bulletSpeed again.
         /// </summary>
         public void ShootShotgun(Player player, ParticleSystem3D bulletTrailSystem, ParticleSystem3D bloodSystem)
         {
@@ -148,17 +148,17 @@ namespace Zombies.Game.PlayerEntity
                 - new Vector3(player.Position.X, 3.8f, player.Position.Z);
             Vector3 startPos = player.Position;
             startPos.Y = 3.800f;
-            Vector3 bulletDir2 = bulletDirection;
+            Vector3 pelletDirection = bulletDirection;
             for (int i = 0; i < 10; i++)
             {
                 shots++;
-                bulletDir2.X += ZombiesMain.RandomBetween(-.3f, .3f);
-                bulletDir2.Z += ZombiesMain.RandomBetween(-.3f, .3f);
-                bulletDir2.X = bulletDir2.X * bulletSpeed;
-                bulletDir2.Z = bulletDir2.Z * bulletSpeed;
+                pelletDirection.X += ZombiesMain.RandomBetween(-.3f, .3f);
+                pelletDirection.Z += ZombiesMain.RandomBetween(-.3f, .3f);
+                pelletDirection.X = pelletDirection.X * bulletSpeed;
+                pelletDirection.Z = pelletDirection.Z * bulletSpeed;
                 bullets.Add(new Bullet(null, bloodSystem, startPos,
-                bulletDir2, bulletDamage, bulletLifespan));
-                bulletDir2 = bulletDirection;
+                pelletDirection, bulletDamage, bulletLifespan));
+                pelletDirection = bulletDirection;
             }
             ammo--;
         }
