@@ -21,7 +21,7 @@ namespace Zombies.Game.AI
         /// </summary>
         private const float SPEED = .07f;
         private const int HEALTH = 100;
-        private const float C_BUMP_SMOOTHER = .100f;
+        private const float C_BUMP_SMOOTHER = .1f;
         private const float BS_RADIUS = .8f;
         /// <summary>
         /// Checked per axis, so the player is in range inside a 4-by-4 square around the zombie.
@@ -47,7 +47,7 @@ namespace Zombies.Game.AI
                 BoundingSphere = mesh.BoundingSphere;
                 BoundingSphere sphere = BoundingSphere;
                 sphere.Center = Position;
-                sphere.Center.Y = 3.800f;
+                sphere.Center.Y = 3.8f;
                 sphere.Radius = BS_RADIUS;
                 BoundingSphere = sphere;
             }

@@ -24,7 +24,7 @@ namespace Zombies.Game.AI
         /// Distance moved away from each overlapping neighbour in one collision pass, so separation
         /// builds up over several frames.
         /// </summary>
-        private const float C_BUMP_SMOOTHER = .100f;
+        private const float C_BUMP_SMOOTHER = .1f;
         private const float BS_RADIUS = .8f;
         /// <summary>
         /// Range is checked per axis, so the player counts as in range anywhere inside a 4-by-4
@@ -50,7 +50,7 @@ namespace Zombies.Game.AI
                 BoundingSphere = mesh.BoundingSphere;
                 BoundingSphere sphere = BoundingSphere;
                 sphere.Center = Position;
-                sphere.Center.Y = 3.800f;
+                sphere.Center.Y = 3.8f;
                 sphere.Radius = BS_RADIUS;
                 BoundingSphere = sphere;
             }

@@ -24,7 +24,7 @@ namespace Zombies.Game.Particle2D
             minInitialSpeed = 120;
             maxInitialSpeed = 250;
 
-            minAcceleration = 00;
+            minAcceleration = 0;
             maxAcceleration = 0;
 
             minLifetime = 2.0f;

@@ -55,7 +55,7 @@ namespace Zombies.Game.PlayerEntity
                 BoundingSphere = mesh.BoundingSphere;
                 BoundingSphere sphere = BoundingSphere;
                 sphere.Center = Position;
-                sphere.Center.Y = 3.800f;
+                sphere.Center.Y = 3.8f;
                 sphere.Radius = BS_RADIUS;
                 BoundingSphere = sphere;
             }

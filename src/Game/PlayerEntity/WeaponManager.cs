@@ -58,11 +58,11 @@ namespace Zombies.Game.PlayerEntity
         public void ShootRifle(Player player, ParticleSystem3D bulletTrailSystem, ParticleSystem3D bloodSystem)
         {
             shots++;
-            Vector3 bulletDirection = new Vector3((float)(Math.Sin(player.Heading) + player.Position.X), 3.800f,
+            Vector3 bulletDirection = new Vector3((float)(Math.Sin(player.Heading) + player.Position.X), 3.8f,
                 (float)(Math.Cos(player.Heading) + player.Position.Z))
                 - new Vector3(player.Position.X, 3.8f, player.Position.Z);
             Vector3 startPos = player.Position;
-            startPos.Y = 3.800f;
+            startPos.Y = 3.8f;
             bulletDirection.X = bulletDirection.X * bulletSpeed;
             bulletDirection.Z = bulletDirection.Z * bulletSpeed;
             bullets.Add(new Bullet(bulletTrailSystem, bloodSystem, startPos,
@@ -80,13 +80,13 @@ namespace Zombies.Game.PlayerEntity
                 timeTillShot = shotDelay;
                 shots++;
                 Vector3 bulletDirection = new Vector3((float)(Math.Sin(player.Heading) + player.Position.X),
-                    3.800f, (float)(Math.Cos(player.Heading) + player.Position.Z)) -
+                    3.8f, (float)(Math.Cos(player.Heading) + player.Position.Z)) -
                     new Vector3(player.Position.X, 3.8f, player.Position.Z);
                 Vector3 startPos = player.Position;
                 // Spread is added before scaling, so at speed 30 the sideways jitter reaches ±3.
                 bulletDirection.X += ZombiesMain.RandomBetween(-.1f, .1f);
                 bulletDirection.Z += ZombiesMain.RandomBetween(-.1f, .1f);
-                startPos.Y = 3.800f;
+                startPos.Y = 3.8f;
                 bulletDirection.X = bulletDirection.X * bulletSpeed;
                 bulletDirection.Z = bulletDirection.Z * bulletSpeed;
                 bullets.Add(new Bullet(null, bloodSystem, startPos,
@@ -99,7 +99,7 @@ namespace Zombies.Game.PlayerEntity
             if (soundCounter > .2f)
             {
                 soundCounter = 0;
-                machinegunSound.Play(.100f, 0f, 0f);
+                machinegunSound.Play(.1f, 0f, 0f);
             }
         }
 
@@ -111,13 +111,13 @@ namespace Zombies.Game.PlayerEntity
                 timeTillShot = shotDelay;
                 shots++;
                 Vector3 bulletDirection = new Vector3((float)(Math.Sin(player.Heading) + player.Position.X),
-                    3.800f, (float)(Math.Cos(player.Heading) + player.Position.Z)) -
+                    3.8f, (float)(Math.Cos(player.Heading) + player.Position.Z)) -
                     new Vector3(player.Position.X, 3.8f, player.Position.Z);
                 Vector3 startPos = player.Position;
                 // The ±0.3 spread becomes ±6 after scaling by this weapon's speed of 20.
                 bulletDirection.X += ZombiesMain.RandomBetween(-.3f, .3f);
                 bulletDirection.Z += ZombiesMain.RandomBetween(-.3f, .3f);
-                startPos.Y = 3.800f;
+                startPos.Y = 3.8f;
                 bulletDirection.X = bulletDirection.X * bulletSpeed;
                 bulletDirection.Z = bulletDirection.Z * bulletSpeed;
                 bullets.Add(new Bullet(null, bloodSystem, startPos,
@@ -132,7 +132,7 @@ namespace Zombies.Game.PlayerEntity
             if (soundCounter > .5f)
             {
                 soundCounter = 0;
-                flamethrowerSound.Play(.60f, 0f, 0f);
+                flamethrowerSound.Play(.6f, 0f, 0f);
             }
         }
 
@@ -143,11 +143,11 @@ namespace Zombies.Game.PlayerEntity
         /// </summary>
         public void ShootShotgun(Player player, ParticleSystem3D bulletTrailSystem, ParticleSystem3D bloodSystem)
         {
-            Vector3 bulletDirection = new Vector3((float)(Math.Sin(player.Heading) + player.Position.X), 3.800f,
+            Vector3 bulletDirection = new Vector3((float)(Math.Sin(player.Heading) + player.Position.X), 3.8f,
                 (float)(Math.Cos(player.Heading) + player.Position.Z))
                 - new Vector3(player.Position.X, 3.8f, player.Position.Z);
             Vector3 startPos = player.Position;
-            startPos.Y = 3.800f;
+            startPos.Y = 3.8f;
             Vector3 pelletDirection = bulletDirection;
             for (int i = 0; i < 10; i++)
             {
