@@ -48,7 +48,7 @@ namespace Zombies
                     this.Die();
                 }
             }
-            this.dCount = 0;
+            this.deathAnimationCount = 0;
         }
 
         public virtual void Die()

@@ -95,7 +95,7 @@ namespace Zombies
         /// <summary>
         /// Counts UpdateDeathAnimations calls and starts at 0 in the constructor.
         /// </summary>
-        public int dCount;
+        public int deathAnimationCount;
 
         //Initilises a new instance of BaseGameEntity with all the needed particulars.
         public BaseGameEntity(int ID, Vector3 position, float scale, float rotation)
@@ -108,7 +108,7 @@ namespace Zombies
             zRotation = 0;
 
             onFire = false;
-            dCount = 0;
+            deathAnimationCount = 0;
         }
 
         //Loads animations from AnimationPlayer.
@@ -309,7 +309,7 @@ namespace Zombies
             Matrix localMatrix = Matrix.CreateRotationX(MathHelper.ToRadians(yRotation)) * Matrix.CreateRotationX(xRotation) * Matrix.CreateRotationY(heading) * Matrix.CreateRotationZ(zRotation) * Matrix.CreateScale(scale) * Matrix.CreateTranslation(position);
             
             //Update the player animation if any.
-            if (dCount++ <= 30)
+            if (deathAnimationCount++ <= 30)
             {
                 animationPlayer.Update(gameTime.ElapsedGameTime, true, localMatrix);
             }
