@@ -42,7 +42,7 @@ namespace Zombies.Screens
         public GameOver(ZombiesMain zMain)
         {
             this.zMain = zMain;
-            menuStartPoint = new Vector2((0.43f), (0.45f));
+            menuStartPoint = new Vector2(0.43f, 0.45f);
 
             // Set the length of the menu vector
             menuPos = new Vector2[menuText.Length];
@@ -178,7 +178,7 @@ namespace Zombies.Screens
 
             if (shots != 0)
             {
-                playersStats.Append("Your accuracy was " + ((int)((float)hits / (float)shots * 100f)) + "%\n");
+                playersStats.Append("Your accuracy was " + ((int)((float)hits / shots * 100f)) + "%\n");
             }
 
             playersStats.Append("You fired " + shots + " bullets!\n");

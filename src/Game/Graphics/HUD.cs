@@ -90,7 +90,7 @@ namespace Zombies.Game.Graphics
             weaponImagePosistion = new Vector2(width - 450, height - 140);
 
             minimapPosition = new Vector2(width-230, 10);
-            minimapColor = new Color((byte)150, (byte)150, (byte)150, (byte)150);
+            minimapColor = new Color(150, 150, 150, 150);
             minimapRectangle = new Rectangle(1200, 10, 220, 224);
             playerMinimapItem = new Rectangle(0, 0, 4, 4);
             itemMinimapItem = new Rectangle(0, 0, 4, 4);
