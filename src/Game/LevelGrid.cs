@@ -71,7 +71,7 @@ namespace Zombies.Game
                 return true;
             }
 
-            return grid[x, y] == 0 ? false : true;
+            return grid[x, y] != 0;
         }
     }
 }
