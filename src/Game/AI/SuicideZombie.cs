@@ -89,14 +89,13 @@ namespace Zombies.Game.AI
             Alive = false;
             Health = 0;
 
-            BoundingSphere bulletSphere = new BoundingSphere(BoundingSphere.Center, 5f);
-            BoundingSphere s = Prey.BoundingSphere;
-            if (s.Intersects(bulletSphere))
+            BoundingSphere blastSphere = new BoundingSphere(BoundingSphere.Center, 5f);
+            if (Prey.BoundingSphere.Intersects(blastSphere))
                 Prey.Health -= 15;
-            bulletSphere.Radius = 1f;
+            blastSphere.Radius = 1f;
             foreach (Agent ai in GameManager.zombies)
             {
-                if (ai.BoundingSphere.Intersects(bulletSphere))
+                if (ai.BoundingSphere.Intersects(blastSphere))
                 {
                     ai.Health -= 100;
                     ai.Alive = false;
