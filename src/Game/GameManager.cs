@@ -461,7 +461,7 @@ namespace Zombies.Game
                 {
                     player.AnimationPlayer.StartClip(player.attackClip);
                     player.Attacking = true;
-                    if (weaponManager.GetCurrentWeapon() == WeaponState.Rifle && (LeftDown && LeftPrev != false  || RightDown && RightPrev != false))
+                    if (weaponManager.GetCurrentWeapon() == WeaponState.Rifle && (LeftDown && LeftPrev || RightDown && RightPrev))
                     {
                         weaponManager.ShootRifle(player, bulletTrailSystem, bloodSystem);
                         rifleSound.Play(.2f, 0, 0);
@@ -478,7 +478,7 @@ namespace Zombies.Game
                         weaponManager.ShootFlamethrower(gameTime, player, bulletTrailSystem, bloodSystem, flamethrowerSound, ref flameThrowerSystem);
                         this.vibrate = .3f;
                     }
-                    else if (weaponManager.GetCurrentWeapon() == WeaponState.Shotgun && (LeftDown && LeftPrev != false || RightDown && RightPrev != false))
+                    else if (weaponManager.GetCurrentWeapon() == WeaponState.Shotgun && (LeftDown && LeftPrev || RightDown && RightPrev))
                     {
                         weaponManager.ShootShotgun(player, bulletTrailSystem, bloodSystem);
                         shotgunSound.Play(.2f, 0, 0);
