@@ -69,7 +69,7 @@ namespace Zombies.Game.AI
         public override void Update()
         {
             float xDif = System.Math.Abs(Prey.Position.X - Position.X);
-            float zDif = System.Math.Abs(-Prey.Position.Z - -Position.Z);
+            float zDif = System.Math.Abs(Prey.Position.Z - Position.Z);
             switch (State)
             {
                 case AgentState.Beserk:
@@ -152,8 +152,6 @@ namespace Zombies.Game.AI
             Vector3 direction = nodes.First().Vector - Position;
             if (direction.Length() > 0)
                 Position += (Vector3.Normalize(direction) * SPRINT_SPEED);
-            Attacking = false;
-
             Attacking = false;
             if (!Running)
             {
