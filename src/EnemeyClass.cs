@@ -60,7 +60,7 @@ namespace Zombies
         {
             if (isAlive)
             {
-                Position.Y += Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds; ;
+                Position.Y += Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
             }
         }
