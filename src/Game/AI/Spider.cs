@@ -58,8 +58,8 @@ namespace Zombies.Game.AI
 
         /// <summary>
         /// Overlap is tested with the spheres from before this frame's move, and this sphere is
-        /// only refreshed at the end. The nudge is skipped when the level grid marks the cell (X, -Z)
-        /// it would end in occupied.
+        /// only refreshed at the end. The nudge is skipped when the level grid marks the cell
+        /// (X, -Z) it would end in occupied.
         /// </summary>
         public void CollisionCheck()
         {
